@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SetBackground : MonoBehaviour {
+    void Start ()
+    {
+        GetComponent<SpriteRenderer>().sprite = HelpScenes.background;
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class carSpawn : MonoBehaviour {
+
+    public GameObject[] cars;
+    public float minPos;
+    public float maxPos;
+    public float delayTimer = 1;
+    private float timer;
+    private int carNo;
+    // Use this for initialization
+    void Start () {
+        timer = delayTimer;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        timer -= Time.deltaTime;
+
+        if (timer <= 0)
+        {
+            Vector3 instPos;
+            instPos = new Vector3(Random.Range(minPos, maxPos), transform.position.y, transform.position.z);
+            // The integer upper bound is exclusive, so this picks 0–2 and cars needs at least
+            // three entries.
+            carNo = Random.Range(0, 3);
+
+            Instantiate(cars[carNo], instPos, transform.rotation);
+
+            timer = delayTimer;
+        }
+	}
+}
