@@ -9,7 +9,7 @@ public class AdsManager : MonoBehaviour
     public static AdsManager instance;
 
     [SerializeField] private bool testMode = false;
-    public bool purchasedRemoveAd = false;
+    public bool purchasedRemoveAd => PlayerPrefs.GetInt("purchased_ads") == 1;
 
     [SerializeField] private string androidGameId = "YOUR_ANDROID_GAME_ID";
     [SerializeField] private string iosGameId = "YOUR_IOS_GAME_ID";
