@@ -61,7 +61,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public Transform transform { get; }
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name)
@@ -102,7 +101,7 @@ namespace UnityEngine
             if (found != null)
                 return found;
             foreach (Transform child in go.transform.children)
-                if (child.gameObject.activeSelf && (found = Find<T>(child.gameObject)) != null)
+                if (child.gameObject.active && (found = Find<T>(child.gameObject)) != null)
                     return found;
             return default;
         }

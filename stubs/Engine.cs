@@ -188,7 +188,6 @@ namespace UnityEngine.SceneManagement
 
         // The host registers each scene by name with what builds it.
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        public static string activeScene { get; private set; }
 
         public static void LoadScene(string sceneName)
         {
@@ -199,9 +198,9 @@ namespace UnityEngine.SceneManagement
 
         internal static void Load()
         {
-            activeScene = next;
+            Action build = scenes[next];
             next = null;
-            scenes[activeScene]();
+            build();
         }
     }
 }

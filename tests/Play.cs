@@ -32,7 +32,8 @@ public abstract class Play
 
     protected string Printed => printed.ToString();
 
-    protected static string Scene => SceneManager.activeScene;
+    // The last scene the example printed as it loaded.
+    protected string Scene => Printed.Split('\n').Last(line => line.StartsWith("scene ")).Substring(6).Trim();
 
     protected void Do(params string[] commands)
     {

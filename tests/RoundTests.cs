@@ -154,8 +154,8 @@ public class RoundTests : Play
         string pressed = Text("Answer");
         Do("click Backspace");
         Assert.Equal(pressed.Substring(0, 1), Text("Answer"));
-        Assert.True(Find("Letter 5").activeSelf);
-        Assert.False(Find("Letter 3").activeSelf);
+        Assert.True(Find("Letter 5").activeInHierarchy);
+        Assert.False(Find("Letter 3").activeInHierarchy);
     }
 
     [Fact]
