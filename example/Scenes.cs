@@ -154,7 +154,7 @@ public static class Scenes
         enemy.tag = "Enemy Car";
         enemy.AddComponent<enemyCarMove>().speed = -5;
         var spawn = Add<carSpawn>("Car spawn", 0, 8);
-        spawn.cars = new[] { enemy, enemy, enemy };
+        spawn.cars = new[] { enemy };
         spawn.minPos = -2;
         spawn.maxPos = 2;
     }

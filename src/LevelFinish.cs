@@ -26,18 +26,6 @@ public class LevelFinish : MonoBehaviour {
         // Inside FixedUpdate, Time.deltaTime returns the fixed step.
         time_left -= Time.deltaTime;
         timer.text = string.Format("{0:0.000}", Mathf.Max(0.0f, time_left));
-        if (time_left <= 0.0f)
-        {
-            Initializer.lives--;
-            if (Initializer.lives <= 0)
-            {
-                SceneManager.LoadScene("_Over");
-            }
-            else
-            {
-                SceneManager.LoadScene("Run");
-            }
-        }
     }
 
     private void OnCollisionEnter2D(Collision2D col)
@@ -51,6 +39,20 @@ public class LevelFinish : MonoBehaviour {
 
     private void Update()
     {
+        // Once a frame, so a frame of several fixed steps costs one life.
+        if (time_left <= 0.0f)
+        {
+            Initializer.lives--;
+            if (Initializer.lives <= 0)
+            {
+                SceneManager.LoadScene("_Over");
+            }
+            else
+            {
+                SceneManager.LoadScene("Run");
+            }
+        }
+
         Initializer.time_played += Time.deltaTime;
     }
 }

@@ -35,6 +35,7 @@ public class SpellFinish : MonoBehaviour
         {
             Initializer.diff_mult += 0.01f;
             SceneManager.LoadScene("Fall");
+            return;
         }
 
         time_left -= Time.deltaTime;

@@ -38,7 +38,7 @@ public class StringShuffle : MonoBehaviour
 
         System.Random rng = new System.Random();
         int n = charArray.Length;
-        for (int i = n - 1; i > 1; i--)
+        for (int i = n - 1; i > 0; i--)
         {
             int rnd = rng.Next(i + 1);
 

@@ -23,7 +23,12 @@ public class TapListener : MonoBehaviour
 
     void FixedUpdate()
     {
+        progress.value -= fall_speed;
+    }
 
+    void Update()
+    {
+        // Taps and the win are read once a frame, however many fixed steps it runs.
         if (Input.touchCount > 0)
         {
             if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -36,14 +41,9 @@ public class TapListener : MonoBehaviour
         {
             Initializer.diff_mult += 0.01f;
             SceneManager.LoadScene("Spell");
+            return;
         }       
 
-        progress.value -= fall_speed;
-
-    }
-
-    void Update()
-    {
         time_left -= Time.deltaTime;
         timer.text = string.Format("{0:0.000}", Mathf.Max(0, time_left));
         if (time_left <= 0f)

@@ -21,9 +21,8 @@ public class carSpawn : MonoBehaviour {
         {
             Vector3 instPos;
             instPos = new Vector3(Random.Range(minPos, maxPos), transform.position.y, transform.position.z);
-            // The integer upper bound is exclusive, so this picks 0–2 and cars needs at least
-            // three entries.
-            carNo = Random.Range(0, 3);
+            // The integer upper bound is exclusive, so this picks any entry of cars.
+            carNo = Random.Range(0, cars.Length);
 
             Instantiate(cars[carNo], instPos, transform.rotation);
 

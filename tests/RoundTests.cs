@@ -30,6 +30,14 @@ public class RoundTests : Play
         Load("Tap");
         Do("wait 10");
         Lost("Spell");
+        // The last tap comes in a slow frame of two fixed steps: it counts once, and so does the win.
+        Load("Tap");
+        for (int i = 0; i < 20; i++)
+            Do("touch 540 960");
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+        Engine.Send(Find("Tap"), "FixedUpdate");
+        Do("wait 0.02");
+        Won("Spell");
     }
 
     [Fact]
@@ -58,6 +66,13 @@ public class RoundTests : Play
         Do("tilt 0");
         Load("Fall");
         Do("wait 10");
+        Lost("Run");
+        // The clock runs out in a slow frame of ten fixed steps: one life is lost.
+        Load("Fall");
+        Do("wait 9.9");
+        for (int i = 0; i < 9; i++)
+            Engine.Send(Find("Finish"), "FixedUpdate");
+        Do("wait 0.02");
         Lost("Run");
     }
 
