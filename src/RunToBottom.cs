@@ -4,13 +4,13 @@ public class RunToBottom : MonoBehaviour {
 
     public Transform target;
     public Transform myTransform;
-    private Vector2 aPosition1;
+    private Vector2 destination;
 
     // Use this for initialization
     void Start ()
     {
         // The target is picked once per ant, so each ant walks a straight line to it.
-        aPosition1 = new Vector2(Random.Range(-4.6f, 4.8f), -9.78f);
+        destination = new Vector2(Random.Range(-4.6f, 4.8f), -9.78f);
     }
 	
 	// Update is called once per frame
@@ -18,6 +18,6 @@ public class RunToBottom : MonoBehaviour {
     {
         // MoveTowards never overshoots, so the ant stops at the target, moving at 5 units per
         // second.
-        transform.position = Vector2.MoveTowards(new Vector2(transform.position.x, transform.position.y), aPosition1, 5.0f * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(new Vector2(transform.position.x, transform.position.y), destination, 5.0f * Time.deltaTime);
     }
 }
