@@ -27,16 +27,12 @@ public class AdsManager : MonoBehaviour
 
     void Start()
     {
-        string gameId = null;
-        
-        gameId = androidGameId;
-          
         if (Advertisement.isSupported && !Advertisement.isInitialized)
-            Advertisement.Initialize(gameId, testMode);
+            Advertisement.Initialize(androidGameId, testMode);
         
         
         Debug.Log("Unity Ads initialized: " + Advertisement.isInitialized);
-        Debug.Log("Unity Ads is supported: " + UnityEngine.Advertisements.Advertisement.isSupported);
+        Debug.Log("Unity Ads is supported: " + Advertisement.isSupported);
     }
 
     void Update()

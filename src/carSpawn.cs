@@ -19,8 +19,7 @@ public class carSpawn : MonoBehaviour {
 
         if (timer <= 0)
         {
-            Vector3 instPos;
-            instPos = new Vector3(Random.Range(minPos, maxPos), transform.position.y, transform.position.z);
+            Vector3 instPos = new Vector3(Random.Range(minPos, maxPos), transform.position.y, transform.position.z);
             // The integer upper bound is exclusive, so this picks any entry of cars.
             carNo = Random.Range(0, cars.Length);
 
