@@ -12,7 +12,7 @@ public class BackListener : MonoBehaviour
         Screen.orientation = ScreenOrientation.Portrait;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        button_back.GetComponent<Button>().onClick.AddListener(Help);
+        button_back.onClick.AddListener(Help);
     }
 
     void Help()

@@ -28,7 +28,7 @@ public class ButtonListener : MonoBehaviour
         }
         else
         {
-            answer.text += button.GetComponent<Button>().GetComponentInChildren<Text>().text;
+            answer.text += button.GetComponentInChildren<Text>().text;
             // Hidden buttons can't be pressed again until backspace restores them.
             button.gameObject.SetActive(false);
             presses.Push(button);

@@ -14,13 +14,13 @@ public class HelpListener : MonoBehaviour
         Screen.orientation = ScreenOrientation.Portrait;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        button_fall.GetComponent<Button>().onClick.AddListener(Fall);
-        button_tap.GetComponent<Button>().onClick.AddListener(Tap);
-        button_spell.GetComponent<Button>().onClick.AddListener(Spell);
-        button_run.GetComponent<Button>().onClick.AddListener(Run);
-        button_drive.GetComponent<Button>().onClick.AddListener(Drive);
-        button_smash.GetComponent<Button>().onClick.AddListener(Smash);
-        button_back.GetComponent<Button>().onClick.AddListener(Back);
+        button_fall.onClick.AddListener(Fall);
+        button_tap.onClick.AddListener(Tap);
+        button_spell.onClick.AddListener(Spell);
+        button_run.onClick.AddListener(Run);
+        button_drive.onClick.AddListener(Drive);
+        button_smash.onClick.AddListener(Smash);
+        button_back.onClick.AddListener(Back);
     }
 
     void Fall()

@@ -12,11 +12,11 @@ public class MenuListener : MonoBehaviour
         Screen.orientation = ScreenOrientation.Portrait;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        help_button.GetComponent<Button>().onClick.AddListener(Help);
-        start_button.GetComponent<Button>().onClick.AddListener(Begin);
-        shop_button.GetComponent<Button>().onClick.AddListener(Shop);
-        rate_button.GetComponent<Button>().onClick.AddListener(Rate);
-        sound_button.GetComponent<Button>().onClick.AddListener(Sound);
+        help_button.onClick.AddListener(Help);
+        start_button.onClick.AddListener(Begin);
+        shop_button.onClick.AddListener(Shop);
+        rate_button.onClick.AddListener(Rate);
+        sound_button.onClick.AddListener(Sound);
 
     }
 

@@ -49,7 +49,7 @@ public class StringShuffle : MonoBehaviour
 
         for(int i = 0; i < charArray.Length; i++)
         {
-            buttons[i].GetComponent<Button>().GetComponentInChildren<Text>().text = charArray[i].ToString();
+            buttons[i].GetComponentInChildren<Text>().text = charArray[i].ToString();
         }
     }
 }
